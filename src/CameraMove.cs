@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CameraMove : MonoBehaviour
+{
+    public float currentHeight;
+    public float AngleDefault;
+
+    public void SetAngle(float angle)
+    {
+        this.AngleDefault = angle;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LostGui : MonoBehaviour
+{
+    public bool shown;
+
+    public void showLost(bool show)
+    {
+        this.shown = show;
+    }
+}

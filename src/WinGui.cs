@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WinGui : MonoBehaviour
+{
+    public bool shown;
+
+    public void showWin(bool show)
+    {
+        this.shown = show;
+    }
+}
