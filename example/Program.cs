@@ -79,20 +79,18 @@ public static class Program
     static void PrintState(Scene scene)
     {
         Vector3 p = scene.Player.transform.position;
-        LoadingMissionGui loading = GameObject.Find("LoadingMissionBox").GetComponent<LoadingMissionGui>();
-        Transform prefab = UnityEngine.Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.gameObject.name.Contains("-prefab"));
-        CameraMove cam = Camera.main.GetComponent<CameraMove>();
+        string prefab = scene.Prefabs().FirstOrDefault();
+        CameraMove cam = scene.Camera;
         Terrain t = scene.Terrain;
         Console.WriteLine("  step {0} ({1}), mission step {2}, player at {3} {4} {5}", Config.Step, StepNames[Config.Step], Config.MissionStep, p.x, p.y, p.z);
         Console.WriteLine("  boxes: loading mission {0}, refuel {1}, win {2}, lost {3}; message \"{4}\"",
-            OnOff(loading.shown[0]), OnOff(loading.shown[1]), OnOff(GameObject.Find("WinBox").GetComponent<WinGui>().shown),
-            OnOff(GameObject.Find("LostBox").GetComponent<LostGui>().shown), Camera.main.GetComponent<Write>().text);
+            OnOff(scene.Loading.shown[0]), OnOff(scene.Loading.shown[1]), OnOff(scene.Win.shown), OnOff(scene.Lost.shown), scene.Message.text);
         Console.WriteLine("  controls {0}, gui {1}, markers {2}, stars {3}, prefab {4}",
             OnOff(scene.AllControls.activeSelf), OnOff(Config.showGUI), OnOff(scene.Markers[0].gameObject.activeSelf),
-            OnOff(scene.Stars.transform.Cast<Transform>().First().gameObject.activeSelf), prefab ? prefab.gameObject.name : "none");
+            OnOff(scene.Stars.transform.Cast<Transform>().First().gameObject.activeSelf), prefab ?? "none");
         Console.WriteLine("  max speed {0}, camera angle {1}, height {2}, map {3}, police light {4}, stars saved [{5}]",
             scene.Player.GetComponent<CarControl>().maxSpeed, cam.AngleDefault, cam.currentHeight,
-            OnOff(GameObject.Find("MapButton").GetComponent<MapGui>().isActive), OnOff(scene.Player.GetComponent<GyroManage>().forceGyro),
+            OnOff(scene.Map.isActive), OnOff(scene.Player.GetComponent<GyroManage>().forceGyro),
             string.Join(" ", scene.Mission.tabStar));
         Console.WriteLine("  terrain: pixel error {0}, base map {1}, trees {2}, billboards {3}, fade {4}, grass {5} at {6}",
             t.heightmapPixelError, t.basemapDistance, t.treeDistance, t.treeBillboardDistance, t.treeCrossFadeLength, t.detailObjectDensity, t.detailObjectDistance);

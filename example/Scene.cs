@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +9,12 @@ using UnityEngine;
 public class Scene
 {
     public GameObject Player, Missions, AllControls, Stars, Advert;
+    public Write Message;
+    public CameraMove Camera;
+    public MapGui Map;
+    public LoadingMissionGui Loading;
+    public WinGui Win;
+    public LostGui Lost;
     public ManageMission Mission;
     public ManageQuality Quality;
     public Terrain Terrain;
@@ -26,13 +33,13 @@ public class Scene
 
         GameObject camera = new GameObject("Main Camera");
         camera.AddComponent<Camera>();
-        camera.AddComponent<Write>();
-        camera.AddComponent<CameraMove>();
+        this.Message = camera.AddComponent<Write>();
+        this.Camera = camera.AddComponent<CameraMove>();
 
-        new GameObject("MapButton").AddComponent<MapGui>();
-        new GameObject("LoadingMissionBox").AddComponent<LoadingMissionGui>();
-        new GameObject("WinBox").AddComponent<WinGui>();
-        new GameObject("LostBox").AddComponent<LostGui>();
+        this.Map = new GameObject("MapButton").AddComponent<MapGui>();
+        this.Loading = new GameObject("LoadingMissionBox").AddComponent<LoadingMissionGui>();
+        this.Win = new GameObject("WinBox").AddComponent<WinGui>();
+        this.Lost = new GameObject("LostBox").AddComponent<LostGui>();
         this.AllControls = new GameObject("AllControls");
         this.Stars = new GameObject("MainStars");
         this.Stars.AddComponent<StarsMain>();
@@ -73,6 +80,12 @@ public class Scene
     public StartMission Marker(int id)
     {
         return this.Markers[Utils.MissionGetPosFromId(id)];
+    }
+
+    // The names of the mission prefabs in the scene.
+    public string[] Prefabs()
+    {
+        return Object.FindObjectsOfType<Transform>().Select(t => t.gameObject.name).Where(n => n.Contains("-prefab")).ToArray();
     }
 
     // The player drives into the marker of that mission.

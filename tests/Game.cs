@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
 // The engine stand-in keeps its state in statics, so the tests run one at a time.
@@ -19,11 +18,6 @@ static class Game
         return scene;
     }
 
-    public static T Get<T>(string name) where T : Component
-    {
-        return GameObject.Find(name).GetComponent<T>();
-    }
-
     public static void Click(this Scene scene, string method)
     {
         scene.Missions.SendMessage(method, null);
@@ -35,11 +29,6 @@ static class Game
         scene.Reach(id);
         EngineHost.Wait(1.5f);
         scene.Click("onClickLaunchMission");
-    }
-
-    public static string[] Prefabs()
-    {
-        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject.name).Where(n => n.Contains("prefab")).ToArray();
     }
 
     public static string Printed(Action action)

@@ -5,11 +5,6 @@ using Xunit;
 
 public class MissionTests
 {
-    static LoadingMissionGui Box()
-    {
-        return Game.Get<LoadingMissionGui>("LoadingMissionBox");
-    }
-
     static bool StarsShown(Scene scene)
     {
         return scene.Stars.transform.Cast<Transform>().All(star => star.gameObject.activeSelf);
@@ -58,7 +53,7 @@ public class MissionTests
     public void DrivingIntoAMarkerLoadsItsMission()
     {
         Scene scene = Game.Wake(s => s.Marker(5).nbMission = 7);
-        Write write = Game.Get<Write>("Main Camera");
+        Write write = scene.Message;
         write.ecrireLimit(true, "old");
         scene.Reach(5);
         Assert.False(scene.AllControls.activeSelf);
@@ -68,10 +63,10 @@ public class MissionTests
         Assert.True(scene.Missions.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(5, Config.currentMISSION.Id);
         Assert.Equal(7, Config.nbMission);
-        Assert.False(Box().shown[0]);
+        Assert.False(scene.Loading.shown[0]);
 
         EngineHost.Wait(1.5f);
-        Assert.True(Box().shown[0]);
+        Assert.True(scene.Loading.shown[0]);
         Assert.Equal("", write.text);
     }
 
@@ -83,18 +78,18 @@ public class MissionTests
         string printed = Game.Printed(() => scene.Launch(1));
         Assert.Contains("Mission 1", printed);
         Assert.Equal(marker.SpawnStart.position, scene.Player.transform.position);
-        Assert.False(Box().shown[0]);
+        Assert.False(scene.Loading.shown[0]);
         Assert.False(marker.gameObject.activeSelf);
         Assert.False(StarsShown(scene));
         Assert.Equal(Config.STEP_NORMAL, Config.Step);
         Assert.Equal(2, Config.MissionStep);
         Assert.True(scene.AllControls.activeSelf);
         Assert.True(Config.showGUI);
-        Assert.Equal(new[] { "M1-prefab" }, Game.Prefabs());
+        Assert.Equal(new[] { "M1-prefab" }, scene.Prefabs());
         Assert.Equal(marker.Speed_M, scene.Player.GetComponent<CarControl>().maxSpeed);
-        Assert.Equal(marker.CamAngleY, Game.Get<CameraMove>("Main Camera").AngleDefault);
+        Assert.Equal(marker.CamAngleY, scene.Camera.AngleDefault);
         Assert.False(marker.HideObject_M[0].activeSelf);
-        Assert.False(Game.Get<MapGui>("MapButton").isActive);
+        Assert.False(scene.Map.isActive);
         Assert.True(scene.Player.GetComponent<GyroManage>().forceGyro);
     }
 
@@ -116,7 +111,7 @@ public class MissionTests
         scene.Player.transform.position = new Vector3(7, 7, 7);
         scene.Click("onClickAbortMission");
         Assert.Equal(scene.Marker(3).transform.position, scene.Player.transform.position);
-        Assert.False(Box().shown[0]);
+        Assert.False(scene.Loading.shown[0]);
         Assert.Equal(0, Config.MissionStep);
     }
 
@@ -124,17 +119,17 @@ public class MissionTests
     public void AbortingARunningMissionRespawnsAtItAndUndoesIt()
     {
         Scene scene = Game.Wake();
-        CameraMove cam = Game.Get<CameraMove>("Main Camera");
+        CameraMove cam = scene.Camera;
         cam.AngleDefault = 5;
         scene.Launch(1);
         scene.Player.transform.position = scene.Marker(10).ReSpawn.position;
         scene.Click("onClickAbortMission");
         Assert.Equal(scene.Marker(1).ReSpawn.position, scene.Player.transform.position);
-        Assert.Empty(Game.Prefabs());
+        Assert.Empty(scene.Prefabs());
         Assert.Equal(150, scene.Player.GetComponent<CarControl>().maxSpeed);
         Assert.Equal(5, cam.AngleDefault);
         Assert.True(scene.Marker(1).HideObject_M[0].activeSelf);
-        Assert.True(Game.Get<MapGui>("MapButton").isActive);
+        Assert.True(scene.Map.isActive);
         Assert.True(scene.Marker(1).gameObject.activeSelf);
     }
 
@@ -145,7 +140,7 @@ public class MissionTests
         scene.Player.transform.position = new Vector3(3600, 0, 0);
         scene.Click("onClickAbortMission");
         Assert.Equal(scene.Marker(8).ReSpawn.position, scene.Player.transform.position);
-        Assert.Equal(37, Game.Get<CameraMove>("Main Camera").currentHeight);
+        Assert.Equal(37, scene.Camera.currentHeight);
 
         scene.Player.transform.position = new Vector3(50000, 0, 0);
         scene.Click("onClickAbortMission");
@@ -156,7 +151,7 @@ public class MissionTests
     public void WinningEndsOrRetriesTheMission()
     {
         Scene scene = Game.Wake();
-        WinGui win = Game.Get<WinGui>("WinBox");
+        WinGui win = scene.Win;
         scene.Launch(1);
         scene.Click("WinMission");
         Assert.True(win.shown);
@@ -167,7 +162,7 @@ public class MissionTests
         PlayerPrefs.SetInt("mission_1", 3);
         scene.Click("onClickWinEndMission");
         Assert.False(win.shown);
-        Assert.Empty(Game.Prefabs());
+        Assert.Empty(scene.Prefabs());
         Assert.Equal(Config.STEP_NORMAL, Config.Step);
         Assert.Equal(0, Config.MissionStep);
         Assert.True(scene.Marker(1).gameObject.activeSelf);
@@ -178,8 +173,8 @@ public class MissionTests
         scene.Click("WinMission");
         scene.Click("onClickRetryMission");
         Assert.False(win.shown);
-        Assert.Empty(Game.Prefabs());
-        Assert.True(Box().shown[0]);
+        Assert.Empty(scene.Prefabs());
+        Assert.True(scene.Loading.shown[0]);
         Assert.Equal(Config.STEP_LOADING_MISSION, Config.Step);
         Assert.Equal(1, Config.MissionStep);
     }
@@ -188,7 +183,7 @@ public class MissionTests
     public void LosingRetriesOrAbortsTheMission()
     {
         Scene scene = Game.Wake();
-        LostGui lost = Game.Get<LostGui>("LostBox");
+        LostGui lost = scene.Lost;
         scene.Launch(4);
         scene.Click("LostMission");
         Assert.True(lost.shown);
@@ -197,15 +192,15 @@ public class MissionTests
 
         scene.Click("onClickLostEndRetry");
         Assert.False(lost.shown);
-        Assert.Empty(Game.Prefabs());
-        Assert.True(Box().shown[0]);
+        Assert.Empty(scene.Prefabs());
+        Assert.True(scene.Loading.shown[0]);
         Assert.Equal(1, Config.MissionStep);
 
         scene.Click("onClickLaunchMission");
         scene.Click("LostMission");
         scene.Click("onClickLostEndAbort");
         Assert.False(lost.shown);
-        Assert.Empty(Game.Prefabs());
+        Assert.Empty(scene.Prefabs());
         Assert.Equal(scene.Marker(4).ReSpawn.position, scene.Player.transform.position);
         Assert.Equal(0, Config.MissionStep);
     }
@@ -214,7 +209,7 @@ public class MissionTests
     public void RefuellingShowsTheMessageThenTheRefuelBox()
     {
         Scene scene = Game.Wake();
-        Write write = Game.Get<Write>("Main Camera");
+        Write write = scene.Message;
         scene.Click("LoadingRefuel");
         Assert.Equal("Need gas !", write.text);
         Assert.False(scene.AllControls.activeSelf);
@@ -222,10 +217,10 @@ public class MissionTests
 
         EngineHost.Wait(1.8f);
         Assert.Equal("", write.text);
-        Assert.True(Box().shown[1]);
+        Assert.True(scene.Loading.shown[1]);
 
         scene.Click("onClickLoadingRefuelEnd");
-        Assert.False(Box().shown[1]);
+        Assert.False(scene.Loading.shown[1]);
         Assert.Equal(Config.STEP_NORMAL, Config.Step);
         Assert.True(scene.AllControls.activeSelf);
     }
@@ -241,20 +236,20 @@ public class MissionTests
         });
         Assert.Equal(2, Config.MissionStep);
         Assert.Equal(scene.Marker(4).SpawnStart.position, scene.Player.transform.position);
-        Assert.False(Box().shown[0]);
-        Assert.Empty(Game.Prefabs());
+        Assert.False(scene.Loading.shown[0]);
+        Assert.Empty(scene.Prefabs());
         EngineHost.Wait(4.9f);
-        Assert.False(Game.Get<WinGui>("WinBox").shown);
+        Assert.False(scene.Win.shown);
         EngineHost.Wait(0.1f);
-        Assert.True(Game.Get<WinGui>("WinBox").shown);
+        Assert.True(scene.Win.shown);
 
-        Game.Wake(s =>
+        scene = Game.Wake(s =>
         {
             s.Mission.DirectLaunch = true;
             s.Mission.TestMission = s.Marker(4);
             s.Mission.DirectLost = true;
         });
         EngineHost.Wait(5);
-        Assert.True(Game.Get<LostGui>("LostBox").shown);
+        Assert.True(scene.Lost.shown);
     }
 }
