@@ -85,7 +85,6 @@ public class ManageMission : MonoBehaviour {
             int pos = Utils.MissionGetPosFromId(currentMissionStart.ID);
             Config.currentMISSION = Config.AllMissions[pos];
             Config.nbMission = currentMissionStart.nbMission;
-            SetupMission(true);
 
             if (DirectWin)
             {

@@ -101,7 +101,7 @@ public class ManageQuality : MonoBehaviour
         if (i < .5f)
         {
             Fog = false;
-            Anisotropic = true;
+            Anisotropic = false;
         }
 
         foreach (Terrain ter in allTerrain)

@@ -242,6 +242,9 @@ public class MissionTests
         Assert.False(scene.Win.shown);
         EngineHost.Wait(0.1f);
         Assert.True(scene.Win.shown);
+        scene.Click("onClickWinEndMission");
+        Assert.Equal(150, scene.Player.GetComponent<CarControl>().maxSpeed);
+        Assert.Equal(0, scene.Camera.AngleDefault);
 
         scene = Game.Wake(s =>
         {

@@ -47,6 +47,7 @@ public class QualityTests
 
         scene.Quality.SetQuality(.01f);
         Assert.Equal(RenderingPath.Forward, Camera.main.renderingPath);
+        Assert.Equal(AnisotropicFiltering.Disable, QualitySettings.anisotropicFiltering);
 
         Config.Quality = 0;
         Config.DEBUG = true;
