@@ -39,7 +39,7 @@ public class ManageQuality : MonoBehaviour
     {
         Config.refreshObjectQualityTime = refreshObjectQualityHZ;
         allTerrain = FindObjectsOfType<Terrain>();
-        mainCamera = (Camera)Camera.main;
+        mainCamera = Camera.main;
 
 
 
